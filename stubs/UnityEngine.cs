@@ -173,7 +173,7 @@ public static class Engine {
 	}
 
 	public static void Start(int index) {
-		objects.Clear(); coroutines.Clear(); PlayerPrefs.saved.Clear();
+		objects.ForEach(g => g.kept = false); PlayerPrefs.saved.Clear();
 		Input.mousePosition = default; Input.button = Input.before = false;
 		Load(index);
 	}
