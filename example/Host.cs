@@ -82,7 +82,6 @@ public static class Host {
 		var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		float F(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
 		switch (w.FirstOrDefault()) {
-			case null: return;
 			case "show": Show(); return;
 			case "wait": for (int n = (int)Math.Round(F(1) * 10); n > 0; n--) Engine.Frame(0.1f); return;
 			case "move": Input.mousePosition = new Vector3(F(1), F(2)); break;
@@ -97,8 +96,8 @@ public static class Host {
 	static void Show() {
 		Console.WriteLine($"scene {Application.loadedLevel}, killredlevel {PlayerPrefs.GetInt("killredlevel")}");
 		foreach (var g in Engine.objects) {
-			var (t, r, e) = (g.transform, g.GetComponent<Renderer>(), g.GetComponent<GUIElement>());
-			Console.WriteLine($"  {g.name}: at {t.position.x:0.##},{t.position.y:0.##} scale {t.localScale.x:0.##}"
+			var (r, e) = (g.GetComponent<Renderer>(), g.GetComponent<GUIElement>());
+			Console.WriteLine($"  {g.name}: scale {g.transform.localScale.x:0.##}"
 				+ $" texture {(r ? r.material.mainTexture : (e as GUITexture)?.texture)?.name} alpha {(r ? r.material : (e as GUIText)?.material)?.color.a ?? 1:0.##}"
 				+ $" enabled {!e || e.enabled} playing {g.GetComponent<AudioSource>()?.isPlaying == true}");
 		}

@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine (Unity 4 API): the members src/ calls, with plain working behaviour,
-// and Engine, through which a host runs frames and loads scenes.
+// A plain stand-in for the Unity engine: the members src/ calls, and Engine, which a host drives.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +11,7 @@ public class Object {
 	public string name;
 	public static implicit operator bool(Object o) => o != null && !o.destroyed;
 	public static void Destroy(Object o) => Engine.dead.Add(o);
-	public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).kept = true;
+	public static void DontDestroyOnLoad(Object o) => ((Component)o).gameObject.kept = true;
 }
 
 public class GameObject : Object {
@@ -41,7 +40,7 @@ public class GameObject : Object {
 	}
 }
 
-public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+public enum SendMessageOptions { DontRequireReceiver }
 
 public class Component : Object {
 	public GameObject gameObject;
@@ -60,9 +59,8 @@ public class MonoBehaviour : Behaviour { internal bool started; }
 
 public class Transform : Component {
 	public Vector3 position, localScale = new Vector3(1, 1, 1);
-	public Transform parent;
-	public Transform root => parent ? parent.root : this;
-	// Whether the box position ± localScale/2 overlaps one of size s at p.
+	public Transform root => this;
+	// Whether this box overlaps one of size s at p.
 	internal bool Meets(Vector3 p, Vector3 s) =>
 		Math.Abs(position.x - p.x) * 2 < localScale.x + s.x && Math.Abs(position.y - p.y) * 2 < localScale.y + s.y;
 }
@@ -79,7 +77,7 @@ public class AudioSource : Behaviour {
 	public void Stop() => isPlaying = false;
 }
 
-// Orthographic like Unity's default: 5 units above and below its centre, on an 800×600 screen.
+// Orthographic, 60 px a unit.
 public class Camera : Behaviour {
 	public static Camera main => Engine.All<Camera>().FirstOrDefault();
 	public Rect pixelRect => new Rect(0, 0, 800, 600);
@@ -91,9 +89,9 @@ public struct Ray { public Vector3 origin; }
 public struct RaycastHit { public Transform transform; }
 
 public static class Physics {
-	// The nearest collider whose box holds the ray's point.
+	// The first collider whose box holds the ray's point.
 	public static bool Raycast(Ray ray, out RaycastHit hit) {
-		var c = Engine.All<Collider>().Where(c => c.transform.Meets(ray.origin, default)).OrderBy(c => c.transform.position.z).FirstOrDefault();
+		var c = Engine.All<Collider>().Where(c => c.transform.Meets(ray.origin, default)).FirstOrDefault();
 		hit = new RaycastHit { transform = c?.transform };
 		return c != null;
 	}
@@ -150,7 +148,7 @@ public static class Input {
 	public static bool GetMouseButtonDown(int b) => button && !before;
 }
 
-// What a host calls: Start clears everything and opens a scene; Frame runs one frame.
+// Start clears everything and opens a scene; Frame runs one frame.
 public static class Engine {
 	public static Action<int> scene;
 	public static List<GameObject> objects = new();

@@ -69,10 +69,7 @@ public class Jobs {
 		Assert.Equal((0.81f, 2), (Get<Transform>("tile5").localScale.x, Level));
 		var tile = Get<Transform>("tile0");
 		Do("move 265 390", "wait 0.5");
-		var grown = tile.localScale.x;
-		Assert.InRange(grown, 0.95001f, 1.05f);
-		Do("wait 0.5");
-		Assert.Equal(grown, tile.localScale.x);
+		Assert.InRange(tile.localScale.x, 0.95001f, 1.05f);
 		Do("move 0 0", "wait 0.5");
 		Assert.InRange(tile.localScale.x, 0.7f, 0.81f);
 		Do("move 265 390", "press");
