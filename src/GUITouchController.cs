@@ -59,6 +59,10 @@ public class GUITouchController : MonoBehaviour {
 					prevFrameElement.SendMessage("OnMouseExit", null, SendMessageOptions.DontRequireReceiver);
 					wasMouseOverInPrevFrame = false;	
 				}
+				if(wasMouseDownInPrevFrame && !Input.GetMouseButton(0)) {
+					prevFrameElement.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
+					wasMouseDownInPrevFrame = false;
+				}
 			}
 		} else {
 			// Press-only mode hit-tests only on the frame the button goes down, saving a test per

@@ -25,7 +25,7 @@ public class killer : MonoBehaviour {
 		// Progress is stored as the level index minus 2 and only ever raised here, never lowered.
 		if (PlayerPrefs.GetInt("killredlevel")+2 <= Application.loadedLevel) PlayerPrefs.SetInt("killredlevel", Application.loadedLevel-2);
 		} else {
-			yield return new WaitForSeconds(1.2f); click.turnOn = false; PlayerPrefs.SetInt("killredlevel", Application.loadedLevel-2); congratulations.enabled = true;}}
+			yield return new WaitForSeconds(1.2f); if (!failed.enabled) {click.turnOn = false; PlayerPrefs.SetInt("killredlevel", Application.loadedLevel-2); congratulations.enabled = true;}}}
 		Destroy(@object.gameObject);}
 		if (@object.gameObject.tag == "good") {
 		failed.enabled = true;

@@ -117,6 +117,9 @@ public class Jobs {
 		Do("wait 0.1", "put red 0 -4.5", "put green 1 -4.5", "wait 1.5");
 		Assert.Equal((false, 3), (Shown("nextlevel"), Saved));
 		Application.LoadLevel(17);
+		Do("wait 0.1", "put red 0 -4.5", "wait 1.5", "put green 1 -4.5", "wait 1");
+		Assert.Equal((false, 3), (Shown("congratulations"), Saved));
+		Application.LoadLevel(17);
 		Do("wait 0.1", "put red 0 -4.5", "wait 2.3");
 		Assert.False(Shown("congratulations"));
 		Do("wait 0.1");
@@ -153,8 +156,8 @@ public class Jobs {
 		Load(2);
 		GameObject.Find("title").AddComponent(typeof(Probe));
 		Probe.got = "";
-		Do("move 400 565", "wait 0.2", "move 400 300");
-		Assert.Equal("over exit ", Probe.got);
+		Do("move 400 565", "wait 0.2", "press", "move 400 300", "release");
+		Assert.Equal("over down exit up ", Probe.got);
 		Get<GUITouchController>("Main Camera").detectOnMouseOver = false;
 		Probe.got = "";
 		Do("press", "move 400 565", "release");
