@@ -33,7 +33,8 @@ public class GUITouchController : MonoBehaviour {
 			GUIElement curFrameElement = FindGUIElement(Camera.main, Input.mousePosition);
 			if(curFrameElement) {
 				// Over is sent only on entry, not on every frame the pointer stays on the element.
-				if(!wasMouseOverInPrevFrame) {
+				if(!wasMouseOverInPrevFrame || curFrameElement != prevFrameElement) {
+					if(wasMouseOverInPrevFrame) prevFrameElement.SendMessage("OnMouseExit", null, SendMessageOptions.DontRequireReceiver);
 					wasMouseOverInPrevFrame = true;
 					curFrameElement.SendMessage("OnMouseOver", null, SendMessageOptions.DontRequireReceiver);
 				}

@@ -13,7 +13,8 @@ public class musicswitch : MonoBehaviour {
 	/// <summary>
 	/// Needs a scene object named musicplayer holding an AudioSource, or later clicks fail.
 	/// </summary>
-	void Start(){musicplayer = GameObject.Find("musicplayer");}
+	void Start(){musicplayer = GameObject.Find("musicplayer");
+		if (musicplayer && !((AudioSource)musicplayer.GetComponent(typeof(AudioSource))).isPlaying) {turnedoff = true; guiTexture.texture = textureoff;}}
 	
 	void  OnMouseOver (){
 		// While off, hovering leaves the off texture in place.
