@@ -91,7 +91,7 @@ public struct RaycastHit { public Transform transform; }
 public static class Physics {
 	// The first collider whose box holds the ray's point.
 	public static bool Raycast(Ray ray, out RaycastHit hit) {
-		var c = Engine.All<Collider>().Where(c => c.transform.Meets(ray.origin, default)).FirstOrDefault();
+		var c = Engine.All<Collider>().FirstOrDefault(c => c.transform.Meets(ray.origin, default));
 		hit = new RaycastHit { transform = c?.transform };
 		return c != null;
 	}
