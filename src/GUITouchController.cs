@@ -69,11 +69,11 @@ public class GUITouchController : MonoBehaviour {
 			// Press-only mode hit-tests only on the frame the button goes down, saving a test per
 			// frame.
 			if (Input.GetMouseButtonDown (0)) {
-				GUIElement curFrameElement2 = FindGUIElement(Camera.main, Input.mousePosition);
-				if (curFrameElement2 && !wasMouseDownInPrevFrame) {
+				GUIElement curFrameElement = FindGUIElement(Camera.main, Input.mousePosition);
+				if (curFrameElement && !wasMouseDownInPrevFrame) {
 					wasMouseDownInPrevFrame = true;
-					curFrameElement2.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
-					prevFrameElement = curFrameElement2;
+					curFrameElement.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+					prevFrameElement = curFrameElement;
 				}
 			} else {
 				if (wasMouseDownInPrevFrame && !Input.GetMouseButton (0)) {
