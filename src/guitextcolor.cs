@@ -5,10 +5,9 @@ public class guitextcolor : MonoBehaviour {
 	public Color color;
 	 void Update () {
      guiText.material.color = color;
-	 int tc = 255;
      Color colr = guiText.material.color;
      // Color channels run from 0 to 1, so 255 just forces full opacity.
-     colr.a = tc;
+     colr.a = 255;
      guiText.material.color = colr;
 	 }
 }
